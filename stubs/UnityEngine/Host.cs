@@ -88,7 +88,6 @@ namespace UnityEngine
         static void Load(int index)
         {
             foreach (var o in objects.ToList()) Remove(o);
-            objects.Clear();
             timers.Clear();
             kills.Clear();
             touching.Clear();
@@ -111,6 +110,7 @@ namespace UnityEngine
 
         static void Physics()
         {
+            var solids = Colliders().Where(c => !c.isTrigger).ToList();
             foreach (var rb in Live().Select(o => o.GetComponent<Rigidbody2D>()).Where(r => r != null && r.bodyType != RigidbodyType2D.Static))
             {
                 if (rb.bodyType == RigidbodyType2D.Dynamic) rb.v.y -= 9.81f * rb.gravityScale * step;
@@ -118,12 +118,11 @@ namespace UnityEngine
                 rb.transform.position = before + (Vector3)(rb.v * step);
                 if (rb.bodyType != RigidbodyType2D.Dynamic || rb.v.y > 0f) continue;
                 // A solid box that comes down onto another solid box rests on its top.
-                foreach (var own in Solid(rb.gameObject, true))
-                    foreach (var other in Solid(rb.gameObject, false))
+                foreach (var own in solids.Where(c => c.gameObject == rb.gameObject))
+                    foreach (var other in solids.Where(c => c.gameObject != rb.gameObject))
                     {
                         float bottom = own.Min.y, top = other.Max.y;
-                        if (own.Min.x < other.Max.x - eps && other.Min.x < own.Max.x - eps
-                            && bottom - (rb.transform.position.y - before.y) >= top - eps && bottom < top)
+                        if (OverlapX(own, other) && bottom - (rb.transform.position.y - before.y) >= top - eps && bottom < top)
                         {
                             rb.transform.position += new Vector3(0f, top - bottom, 0f);
                             rb.v.y = 0f;
@@ -148,9 +147,8 @@ namespace UnityEngine
             touching = now;
         }
 
-        static IEnumerable<Collider2D> Solid(GameObject o, bool own) => Colliders().Where(c => !c.isTrigger && (c.gameObject == o) == own);
+        static bool OverlapX(Collider2D a, Collider2D b) => a.Min.x < b.Max.x - eps && b.Min.x < a.Max.x - eps;
 
-        static bool Overlap(Collider2D a, Collider2D b) =>
-            a.Min.x < b.Max.x - eps && b.Min.x < a.Max.x - eps && a.Min.y < b.Max.y - eps && b.Min.y < a.Max.y - eps;
+        static bool Overlap(Collider2D a, Collider2D b) => OverlapX(a, b) && a.Min.y < b.Max.y - eps && b.Min.y < a.Max.y - eps;
     }
 }
