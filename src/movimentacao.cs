@@ -122,6 +122,10 @@ public class movimentacao : MonoBehaviour
         if (vida < 1)
         {
             vivo = false;
+            foreach (BoxCollider2D col in gameObject.GetComponents<BoxCollider2D>())
+            {
+                col.enabled = false;
+            }
             gameObject.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
             PlayerAnimation();
             Invoke("MostrarGameOver", 2f);

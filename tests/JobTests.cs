@@ -262,6 +262,7 @@ public class JobTests
         Until(() => !dino.vivo, 150);
         Assert.Equal(0, dino.vida);
         Assert.Equal("dinomorrendo", dino.GetComponent<Animator>().state);
+        Assert.All(dino.gameObject.GetComponents<BoxCollider2D>(), c => Assert.False(c.enabled));
         float y = lava.position.y;
         Play(5);
         Assert.Equal(y, lava.position.y);
