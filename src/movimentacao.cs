@@ -119,10 +119,18 @@ public class movimentacao : MonoBehaviour
     {
         // Already at zero lives, for example when lava sets vida to 0 first: die at once without
         // decrementing.
+        if (vida >= 1)
+        {
+            invuneravel = true;
+            vida -= 1;
+        }
         if (vida < 1)
         {
             vivo = false;
-            foreach (BoxCollider2D col in gameObject.GetComponents<BoxCollider2D>())
+            // All box colliders are disabled so no further hits re-enter damage during the
+            // death.
+            BoxCollider2D[] colisores = gameObject.GetComponents<BoxCollider2D>();
+            foreach (BoxCollider2D col in colisores)
             {
                 col.enabled = false;
             }
@@ -130,30 +138,10 @@ public class movimentacao : MonoBehaviour
             PlayerAnimation();
             Invoke("MostrarGameOver", 2f);
         }
-
         else
         {
-            invuneravel = true;
-            vida -= 1;
-            if (vida < 1)
-            {
-                vivo = false;
-                // All box colliders are disabled so no further hits re-enter damage during the
-                // death.
-                BoxCollider2D[] colisores = gameObject.GetComponents<BoxCollider2D>();
-                foreach (BoxCollider2D col in colisores)
-                {
-                    col.enabled = false;
-                }
-                gameObject.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
-                PlayerAnimation();
-                Invoke("MostrarGameOver", 2f);
-            }
-            else
-            {
-            // invuneravel stays true until the blink coroutine ends.
-            StartCoroutine(Dano());
-            }
+        // invuneravel stays true until the blink coroutine ends.
+        StartCoroutine(Dano());
         }
     }
     public void MostrarGameOver()
