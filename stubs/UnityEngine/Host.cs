@@ -110,7 +110,8 @@ namespace UnityEngine
 
         static void Physics()
         {
-            var solids = Colliders().Where(c => !c.isTrigger).ToList();
+            var all = Colliders();
+            var solids = all.Where(c => !c.isTrigger).ToList();
             foreach (var rb in Live().Select(o => o.GetComponent<Rigidbody2D>()).Where(r => r != null && r.bodyType != RigidbodyType2D.Static))
             {
                 if (rb.bodyType == RigidbodyType2D.Dynamic) rb.v.y -= 9.81f * rb.gravityScale * step;
@@ -131,7 +132,6 @@ namespace UnityEngine
             }
             // Two enabled colliders that start to overlap, one of them a trigger: both objects are told.
             var now = new HashSet<(Collider2D, Collider2D)>();
-            var all = Colliders();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
