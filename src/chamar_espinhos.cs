@@ -41,7 +41,7 @@ public class chamar_espinhos : MonoBehaviour
         taNoChao = (bool) Physics2D.OverlapCircle (detectaChao.position, .2f, oqSerChao);
 
         //caso não esteja no chao ele garante que a velocidade vai ser oposta
-        if(!taNoChao){
+        if(!taNoChao && (vel > 0) == ladoD){
             vel *= -1;
         }
     }

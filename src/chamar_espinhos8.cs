@@ -36,7 +36,7 @@ public class chamar_espinhos8 : MonoBehaviour
         // Ground probe of radius 0.2 at detectaChao; when it finds no ground the patrol reverses,
         // so the enemy turns at ledges.
         taNoChao = Physics2D.OverlapCircle(detectaChao.position, 0.2f, oqSerChao);
-        if (taNoChao == false)
+        if (taNoChao == false && (vel > 0) == ladoD)
         {
             vel *= -1;
         }

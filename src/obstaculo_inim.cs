@@ -28,7 +28,7 @@ public class obstaculo_inim : MonoBehaviour
     {
         // No ground within 0.2 of detectaChao flips the speed sign, turning the obstacle at edges.
         taNoChao = Physics2D.OverlapCircle(detectaChao.position, 0.2f, oqSerChao);
-        if (taNoChao == false)
+        if (taNoChao == false && (vel > 0) == ladoD)
         {
             vel *= -1;
         }

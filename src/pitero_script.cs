@@ -33,7 +33,7 @@ public class pitero_script : MonoBehaviour
     {
         // Reverses at ledges: no ground within 0.2 of detectaChao flips vel.
         taNoChao = Physics2D.OverlapCircle(detectaChao.position, 0.2f, oqSerChao);
-        if (taNoChao == false)
+        if (taNoChao == false && (vel < 0) == ladoD)
         {
             vel *= -1;
         }

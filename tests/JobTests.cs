@@ -166,25 +166,30 @@ public class JobTests
     public void PatrollerTurnsAtTheLedgeOrParedeAndFacesItsWay(Type tipo, Type parceiro, string tag)
     {
         bool parede = tag?.StartsWith("Espinhos") == true;
-        Host.Scenes(("Teste", () =>
+        // One render frame a physics step, then two (frame rate above the fixed rate).
+        foreach (int quadros in new[] { 1, 2 })
         {
-            Cenas.Chao(0f, 0.9f, 3f, 0.2f);
-            Cenas.Patrulha(tipo, 0f);
-            if (parceiro != null) Cenas.Espinhos(parceiro, tag, 10f);
-            if (parede) Cenas.Caixa(Cenas.Objeto("Parede", -1f, 1.5f, "Parede"), 0.2f, 1f, true);
-        }));
-        var inimigo = Find(tipo.Name);
-        float arte = tipo == typeof(pitero_script) ? 1f : -1f, min = 0f, max = 0f;
-        for (int i = 0; i < 150; i++)
-        {
-            Host.Frame();
-            float x = inimigo.transform.position.x, vx = inimigo.GetComponent<Rigidbody2D>().velocity.x;
-            (min, max) = (Math.Min(min, x), Math.Max(max, x));
-            Assert.Equal(Math.Sign(vx) * arte, Math.Sign(inimigo.transform.localScale.x));
+            Host.Scenes(("Teste", () =>
+            {
+                Cenas.Chao(0f, 0.9f, 3f, 0.2f);
+                Cenas.Patrulha(tipo, 0f);
+                if (parceiro != null) Cenas.Espinhos(parceiro, tag, 10f);
+                if (parede) Cenas.Caixa(Cenas.Objeto("Parede", -1f, 1.5f, "Parede"), 0.2f, 1f, true);
+            }));
+            var inimigo = Find(tipo.Name);
+            float arte = tipo == typeof(pitero_script) ? 1f : -1f, min = 0f, max = 0f;
+            for (int i = 0; i < 150; i++)
+            {
+                Host.Frame();
+                for (int q = 1; q < quadros; q++) Host.Send(inimigo.GetComponent<MonoBehaviour>(), "Update");
+                float x = inimigo.transform.position.x, vx = inimigo.GetComponent<Rigidbody2D>().velocity.x;
+                (min, max) = (Math.Min(min, x), Math.Max(max, x));
+                Assert.Equal(Math.Sign(vx) * arte, Math.Sign(inimigo.transform.localScale.x));
+            }
+            Assert.InRange(max, 1f, 1.3f);
+            Assert.InRange(min, parede ? -0.6f : -1.3f, parede ? -0.3f : -1f);
+            Assert.Equal(1.5f, inimigo.transform.position.y, 3);
         }
-        Assert.InRange(max, 1f, 1.3f);
-        Assert.InRange(min, parede ? -0.6f : -1.3f, parede ? -0.3f : -1f);
-        Assert.Equal(1.5f, inimigo.transform.position.y, 3);
     }
 
     [Theory, MemberData(nameof(Inimigos))]
