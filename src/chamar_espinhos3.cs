@@ -38,7 +38,7 @@ public class chamar_espinhos3 : MonoBehaviour
     void Update()
     {
         //Aqui é verificado se o personagem está pisando no chão
-        taNoChao = (bool) Physics2D.OverlapCircle (detectaChao.position, .2f, oqSerChao);
+        taNoChao = Physics2D.OverlapCircle (detectaChao.position, .2f, oqSerChao);
 
         //caso não esteja no chao ele garante que a velocidade vai ser oposta
         if(!taNoChao && (vel > 0) == ladoD){
