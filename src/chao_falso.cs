@@ -28,10 +28,10 @@ public class chao_falso : MonoBehaviour
     void OnTriggerEnter2D (Collider2D other){
         if(other.gameObject.CompareTag("Player")){
             //Aqui desabilita o collider
-            BoxCollider2D[] aux = gameObject.GetComponents<BoxCollider2D>();
+            BoxCollider2D[] colisores = gameObject.GetComponents<BoxCollider2D>();
             // Disabling every box collider, the trigger included, lets the piece drop through
             // whatever it stood on and stops further trigger events.
-            foreach (BoxCollider2D bc in aux){
+            foreach (BoxCollider2D bc in colisores){
                 bc.enabled = false;
             }
             //aqui o rigidbody se torna dinamico
