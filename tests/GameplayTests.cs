@@ -1,4 +1,4 @@
-// One short test a job of shared/jobs.md: the scripts of src/ in a scene, played frame by frame by the
+// One short test per behaviour of the game: the scripts of src/ in a scene, played frame by frame by the
 // stand-in's loop, with input set as the host sets it.
 using System;
 using System.IO;
@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests
+public class GameplayTests
 {
     static Type Tipo(string nome) => typeof(movimentacao).Assembly.GetType(nome);
 
