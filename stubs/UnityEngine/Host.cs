@@ -79,7 +79,7 @@ namespace UnityEngine
 
         internal static void Later(float seconds, MonoBehaviour owner, Action call) => timers.Add((time + seconds, owner, call));
 
-        static IEnumerable<GameObject> Live() => objects.Where(o => o.activeSelf && !o.destroyed).ToList();
+        internal static IEnumerable<GameObject> Live() => objects.Where(o => o.activeSelf && !o.destroyed).ToList();
 
         static IEnumerable<MonoBehaviour> Behaviours() => Live().SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
 

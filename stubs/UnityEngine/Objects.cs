@@ -50,8 +50,7 @@ namespace UnityEngine
         public bool CompareTag(string tag) => this.tag == tag;
         public void SetActive(bool value) => activeSelf = value;
 
-        public static GameObject FindGameObjectWithTag(string tag) =>
-            Host.objects.FirstOrDefault(o => o.activeSelf && !o.destroyed && o.tag == tag);
+        public static GameObject FindGameObjectWithTag(string tag) => Host.Live().FirstOrDefault(o => o.tag == tag);
     }
 
     public class Component : Object
